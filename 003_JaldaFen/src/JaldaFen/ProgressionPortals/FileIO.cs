@@ -15,7 +15,7 @@ namespace JaldaFen.ProgressionPortals
 		/// <summary>
 		/// Subfolder under the BepInEx config path that holds both settings files.
 		/// </summary>
-		private static string path = "ProgressionPortals\\";
+		private static string path = "ProgressionPortals" + Path.DirectorySeparatorChar;
 		private static string reqFileName = "TeleportRequirements.config";
 		private static string configFileName = "ProgressionPortals.config";
 
