@@ -41,6 +41,15 @@ public static class MineSetup
 	private static GameObject _flametalMine01 = null!;
 	private static GameObject _flametalMine02 = null!;
 
+	/// <summary>
+	/// The sixteen mine prefabs, so that the door patch can tell a mine's door from any other.
+	/// </summary>
+	internal static GameObject[] Mines => new[]
+	{
+		_flintMine01, _flintMine02, _copperMine01, _copperMine02, _tinMine01, _tinMine02, _coalMine01, _coalMine02,
+		_ironMine01, _ironMine02, _silverMine01, _silverMine02, _blackMetalMine01, _blackMetalMine02, _flametalMine01, _flametalMine02
+	};
+
 	public static void Init()
 	{
 		// Must run before any LoadAsset call below, since every asset in Init comes from the
