@@ -16,7 +16,7 @@ namespace BepInEx.Configuration
 		private readonly Dictionary<(string, string), string> fileValues = new();
 		private readonly List<ConfigEntryBase> entries = new();
 
-		public ConfigFile(string configPath, bool saveOnInit)
+		public ConfigFile(string configPath)
 		{
 			path = configPath;
 			if (File.Exists(path))
@@ -35,7 +35,6 @@ namespace BepInEx.Configuration
 					}
 				}
 			}
-			if (saveOnInit) Save();
 		}
 
 		public bool SaveOnConfigSet { get; set; } = true;

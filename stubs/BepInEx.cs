@@ -30,18 +30,13 @@ namespace BepInEx
 	{
 		public enum DependencyFlags
 		{
-			HardDependency = 1,
-			SoftDependency = 2
+			HardDependency = 1
 		}
 
-		public BepInDependency(string DependencyGUID, DependencyFlags Flags = DependencyFlags.HardDependency)
-		{
-			this.DependencyGUID = DependencyGUID;
-			this.Flags = Flags;
-		}
+		/// <summary>Every dependency here is hard: the plug-in loads only after it.</summary>
+		public BepInDependency(string DependencyGUID, DependencyFlags Flags = DependencyFlags.HardDependency) => this.DependencyGUID = DependencyGUID;
 
 		public string DependencyGUID { get; }
-		public DependencyFlags Flags { get; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -62,7 +57,7 @@ namespace BepInEx
 		protected BaseUnityPlugin()
 		{
 			Info = GetType().GetCustomAttribute<BepInPlugin>();
-			Config = new ConfigFile(Path.Combine(Paths.ConfigPath, Info.GUID + ".cfg"), false);
+			Config = new ConfigFile(Path.Combine(Paths.ConfigPath, Info.GUID + ".cfg"));
 		}
 
 		public BepInPlugin Info { get; }
@@ -81,7 +76,7 @@ namespace BepInEx.Bootstrap
 		/// <summary>
 		/// Sets the paths for the game folder, then creates every [BepInPlugin] class of the
 		/// assemblies on one game object (constructor, then Awake), each after the plug-ins it
-		/// depends on. A plug-in whose hard dependency is missing, or that throws, is not loaded.
+		/// depends on. A plug-in whose dependency is missing, or that throws, is not loaded.
 		/// </summary>
 		public static void Start(string gameFolder, params Assembly[] assemblies)
 		{
@@ -108,9 +103,7 @@ namespace BepInEx.Bootstrap
 		}
 
 		private static bool DependenciesLoaded(Type type) =>
-			type.GetCustomAttributes<BepInDependency>().All(dependency =>
-				dependency.Flags != BepInDependency.DependencyFlags.HardDependency ||
-				Plugins.Any(plugin => plugin.Info.GUID == dependency.DependencyGUID));
+			type.GetCustomAttributes<BepInDependency>().All(dependency => Plugins.Any(plugin => plugin.Info.GUID == dependency.DependencyGUID));
 
 		/// <summary>Destroys the plug-ins (OnDestroy), as the game does when it quits.</summary>
 		public static void Quit()

@@ -36,14 +36,12 @@ public class Heightmap : MonoBehaviour
 /// <summary>The scene's prefabs, indexed by name when the scene awakes.</summary>
 public class ZNetScene : MonoBehaviour
 {
-	public static ZNetScene instance;
 	public List<GameObject> m_prefabs = new();
 	private readonly Dictionary<string, GameObject> m_namedPrefabs = new();
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Awake()
 	{
-		instance = this;
 		foreach (GameObject prefab in m_prefabs)
 		{
 			m_namedPrefabs[prefab.name] = prefab;
@@ -285,9 +283,6 @@ public class CharacterDrop : MonoBehaviour
 	public class Drop
 	{
 		public GameObject m_prefab;
-		public int m_amountMin = 1;
-		public int m_amountMax = 1;
-		public float m_chance = 1f;
 	}
 }
 

@@ -15,7 +15,6 @@ namespace LocationManager
 {
 	public enum Rotation
 	{
-		Fixed,
 		Random,
 		Slope
 	}

@@ -20,7 +20,7 @@ namespace ServerSync
 		public SyncedConfigEntry<T> AddConfigEntry<T>(ConfigEntry<T> configEntry)
 		{
 			Entries.Add(configEntry);
-			return new SyncedConfigEntry<T>(configEntry);
+			return new SyncedConfigEntry<T>();
 		}
 
 		public void AddLockingConfigEntry<T>(ConfigEntry<T> lockingConfig) => LockingEntry = lockingConfig;
@@ -28,9 +28,6 @@ namespace ServerSync
 
 	public class SyncedConfigEntry<T>
 	{
-		public readonly ConfigEntry<T> SourceConfig;
 		public bool SynchronizedConfig = true;
-
-		public SyncedConfigEntry(ConfigEntry<T> sourceConfig) => SourceConfig = sourceConfig;
 	}
 }
