@@ -32,8 +32,8 @@ public static class MineReset
 
 		ZDO zdo = door.GetComponent<ZNetView>().GetZDO();
 		int today = EnvMan.instance.GetCurrentDay();
-		int generatedDay = zdo.GetInt(_generatedDayKey, -1);
-		bool firstOpening = generatedDay < 0;
+		int generatedDay = zdo.GetInt(_generatedDayKey, int.MinValue);
+		bool firstOpening = generatedDay == int.MinValue;
 		if (!firstOpening && (Plugin._enableReset.Value == Plugin.Toggle.Off || today - generatedDay < Plugin._resetDay.Value))
 		{
 			return;
