@@ -10,14 +10,14 @@ public class MineResetTests
 
 	private static Inventory Inventory => Loaded.Game.Player.GetInventory();
 
-	private static GameObject[] Veins(string mine) =>
-		ZoneSystem.instance.m_locations.Find(location => location.m_prefabName == mine).m_prefab
-			.GetComponentsInChildren<MineRock>(true).Select(rock => rock.gameObject).ToArray();
+	private static GameObject Mine(string name) => ZoneSystem.instance.m_locations.Find(location => location.m_prefabName == name).m_prefab;
+
+	private static GameObject[] Veins(string mine) => Mine(mine).GetComponentsInChildren<MineRock>(true).Select(rock => rock.gameObject)
+		.Concat(Mine(mine).GetComponentsInChildren<DropOnDestroyed>(true).Select(drop => drop.gameObject)).ToArray();
 
 	private static GameObject[] HiddenVeins(string mine)
 	{
-		GameObject[] veins = ZoneSystem.instance.m_locations.Find(location => location.m_prefabName == mine).m_prefab
-			.GetComponentsInChildren<DropOnDestroyed>(true).Select(drop => drop.gameObject).Concat(Veins(mine)).ToArray();
+		GameObject[] veins = Veins(mine);
 		foreach (GameObject vein in veins)
 		{
 			vein.SetActive(false);
