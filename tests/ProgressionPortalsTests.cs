@@ -48,7 +48,8 @@ public class ProgressionPortalsTests
 		Assert.Contains("Starting with default configuration", Use(null, null));
 		Assert.Equal(new[] { "CheckAllItems=false", "BlockByDefault=false" }, File.ReadAllLines(Path.Combine(folder, "ProgressionPortals.config")));
 
-		string log = Use("CheckAllItems=On\nBlockByDefault=TRUE\n", null);
+		// A blank line and a line without '=' are passed over.
+		string log = Use("CheckAllItems=On\n\nmy settings\nBlockByDefault=TRUE\n", null);
 
 		Assert.True(Configuration.CheckAllItems && Configuration.BlockByDefault);
 		Assert.Contains("Starting with BlockByDefault enabled", log);

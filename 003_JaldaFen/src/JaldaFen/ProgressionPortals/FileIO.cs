@@ -90,8 +90,10 @@ namespace JaldaFen.ProgressionPortals
 			// and the written file is read next launch.
 			foreach (string line in lines)
 			{
-				// A line without '=' leaves input with one element, and input[1] then throws.
+				// A blank line or one without '=' has no value and is skipped.
 				string[] input = line.Split('=');
+				if (input.Length < 2)
+					continue;
 				string key = input[0].Trim();
 				string val = input[1].Trim();
 
@@ -155,8 +157,8 @@ namespace JaldaFen.ProgressionPortals
 					continue;
 				}
 					
-				// A repeated item key makes Dictionary.Add throw and stops reading the file.
-				reqs.Add(input[0].Trim(), new MaterialRequirement(input.Length > 1 ? input[1].Trim() : string.Empty));
+				// A repeated item key replaces the earlier rule for that item.
+				reqs[input[0].Trim()] = new MaterialRequirement(input.Length > 1 ? input[1].Trim() : string.Empty);
 
 			}
 			return reqs;
