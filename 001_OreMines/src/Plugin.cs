@@ -47,7 +47,7 @@ namespace OreMines
         public static ConfigEntry<float> _flintMineSpawnAltitudeMin, _flintMineSpawnAltitudeMax, _flintMineSpawnDistanceMin, _flintMineSpawnDistanceMax,
             _flintMineMinDistanceFromGroup, _copperMineSpawnAltitudeMin,
             _copperMineSpawnAltitudeMax, _copperMineSpawnDistanceMin, _copperMineSpawnDistanceMax, _copperMineMinDistanceFromGroup, _tinMineSpawnAltitudeMin, _tinMineSpawnAltitudeMax, _tinMineSpawnDistanceMin,
-            _tinMineSpawnDistanceMax, _tinMinDistanceFromGroup, _coalMineSpawnAltitudeMin, _coalMineSpawnAltitudeMax, _coalMineSpawnDistanceMin, _coalMineSpawnDistanceMax, _coalMineMinDistanceFromGroup, _ironMineSpawnAltitudeMin,
+            _tinMineSpawnDistanceMax, _tinMineMinDistanceFromGroup, _coalMineSpawnAltitudeMin, _coalMineSpawnAltitudeMax, _coalMineSpawnDistanceMin, _coalMineSpawnDistanceMax, _coalMineMinDistanceFromGroup, _ironMineSpawnAltitudeMin,
             _ironMineSpawnAltitudeMax, _ironMineSpawnDistanceMin, _ironMineSpawnDistanceMax, _ironMineMinDistanceFromGroup, _silverMineSpawnAltitudeMin, _silverMineSpawnAltitudeMax, _silverMineSpawnDistanceMin,
             _silverMineSpawnDistanceMax, _silverMineMinDistanceFromGroup, _blackMetalMineSpawnAltitudeMin, _blackMetalMineSpawnAltitudeMax, _blackMetalMineSpawnDistanceMin, _blackMetalMineSpawnDistanceMax, _blackMetalMineMinDistanceFromGroup,
             _flametalMineSpawnAltitudeMin, _flametalMineSpawnAltitudeMax, _flametalMineSpawnDistanceMin, _flametalMineSpawnDistanceMax, _flametalMineMinDistanceFromGroup;
@@ -177,9 +177,7 @@ namespace OreMines
             _tinMineSpawnAltitudeMax = config(_tinSection, "Spawn Altitude Max", 150f, new ConfigDescription("Maximum altitude of the mine."));
             _tinMineSpawnDistanceMin = config(_tinSection, "Spawn Distance Min", 400f, new ConfigDescription("Minimum range from the center of the map."));
             _tinMineSpawnDistanceMax = config(_tinSection, "Spawn Distance Max", 10000f, new ConfigDescription("Maximum range from the center of the map."));
-            // This field name differs in pattern from the other MinDistanceFromGroup fields, but
-            // it is bound to the tin section as expected.
-            _tinMinDistanceFromGroup = config(_tinSection, "Minimum Distance From Group", 400f, new ConfigDescription("Minimum distance from other mines."));
+            _tinMineMinDistanceFromGroup = config(_tinSection, "Minimum Distance From Group", 400f, new ConfigDescription("Minimum distance from other mines."));
 
             _enableCoalMine = config(_coalSection, "Enable", Toggle.On, new ConfigDescription("Enable/Disables coal mine from generating into the world.\nOnly applies at world generation."));
             // Biome is combined as flags, so one mine type can be generated in more than one
@@ -255,9 +253,8 @@ namespace OreMines
             Config.SaveOnConfigSet = true;
             Config.Save();
 
-            Assembly executingAssembly = Assembly.GetExecutingAssembly();
             // Patching happens last, after every setting is bound and MineSetup.Init has run.
-            _harmony.PatchAll(executingAssembly);
+            _harmony.PatchAll(Assembly.GetExecutingAssembly());
         }
         private void OnDestroy()
         {
