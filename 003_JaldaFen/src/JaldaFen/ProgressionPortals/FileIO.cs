@@ -107,8 +107,7 @@ namespace JaldaFen.ProgressionPortals
 						break;
 				}
 			}
-			Config c = new Config(checkAll, block);
-			return c;
+			return new Config(checkAll, block);
 		}
 
 		/// <summary>
@@ -192,7 +191,6 @@ namespace JaldaFen.ProgressionPortals
 				if (input == null) { return null; }
 				var r = new StreamReader(input, Encoding.UTF8, true, BufferSize);
 
-				if (input == null) { return null; }
 				List<string> list = new List<string>();
 
 				string line;

@@ -12,13 +12,13 @@ namespace Nortenex.ProgressivePortals
         public static void PrintRecipe(Recipe recipe)
         {
             // Builds one log line per recipe, for example "Name (Wood x2; Stone x1; )".
-            var sb = recipe.name + " (";
+            var line = recipe.name + " (";
             foreach (Piece.Requirement r in recipe.m_resources)
             {
-                sb += r.m_resItem.name + " x" + r.m_amount + "; ";
+                line += r.m_resItem.name + " x" + r.m_amount + "; ";
             }
 
-            Debug.Log(sb + ")");
+            Debug.Log(line + ")");
         }
 
         public static void PrintRecipes(IEnumerable<Recipe> recipes)
